@@ -1,0 +1,13 @@
+using MisaNor.Views;
+using Xamarin.Forms;
+
+namespace MisaNor
+{
+    public class App : Application
+    {
+        public App()
+        {
+            MainPage = new MainPage();
+        }
+    }
+}
