@@ -18,18 +18,18 @@ namespace MisaNor.Views
             InitializeComponent();
             // Re-run the layout on every resize so that rotation switches between portrait and
             // landscape.
-            SizeChanged += ItemsPage_SizeChanged;
-            OrFunc();
+            SizeChanged += MainPage_SizeChanged;
+            ApplyOrientationLayout();
             // The play button starts visible and is hidden only once playback starts.
             overlay.IsVisible = true;
         }
 
-        void ItemsPage_SizeChanged(object sender, EventArgs e)
+        void MainPage_SizeChanged(object sender, EventArgs e)
         {
-            OrFunc();
+            ApplyOrientationLayout();
         }
 
-        private void OrFunc()
+        private void ApplyOrientationLayout()
         {
 
             // Height and Width are -1 before the first layout, so the constructor call takes the
