@@ -38,7 +38,7 @@ namespace MisaNor.Views
             {
                 // Portrait orientation
 
-                DataSH.IsVisible = true;
+                contactLinks.IsVisible = true;
                 // Only the position is proportional (PositionProportional), so the 100x100 size is
                 // in absolute units and matches the play button.
                 AbsoluteLayout.SetLayoutBounds(overlay, new Rectangle(new Point(.5, .25), new Size(100, 100)));
@@ -46,7 +46,7 @@ namespace MisaNor.Views
             else
             {
                 // Landscape orientation
-                DataSH.IsVisible = false;
+                contactLinks.IsVisible = false;
                 AbsoluteLayout.SetLayoutBounds(overlay, new Rectangle(new Point(.5, .5), new Size(100, 100)));
             }
         }
@@ -66,7 +66,7 @@ namespace MisaNor.Views
                 await CrossMediaManager.Current.Play(mediaItem);
                 // The overlay is hidden only after Play returns, so a failed start leaves the play
                 // button in place for a retry.
-                VideoViews.ShowControls = false;
+                videoView.ShowControls = false;
                 overlay.IsVisible = false;
             }
             catch (Exception ex)

@@ -90,7 +90,7 @@ namespace MisaNor.Host
             var overlay = Page.FindByName<View>("overlay");
             var player = CrossMediaManager.Current;
             return string.Format("screen: contacts {0}, play button {1} at {2}, player {3}",
-                Page.FindByName<View>("DataSH").IsVisible ? "shown" : "hidden",
+                Page.FindByName<View>("contactLinks").IsVisible ? "shown" : "hidden",
                 overlay.IsVisible ? "shown" : "hidden",
                 AbsoluteLayout.GetLayoutBounds(overlay),
                 player.IsPlaying ? $"playing {player.Item.MediaUri} as {player.Item.MediaType}" : "stopped");

@@ -34,11 +34,11 @@ namespace MisaNor.Tests
         public void RotationHidesContactsAndCentresPlayButton()
         {
             Start();
-            Assert.True(Find("DataSH").IsVisible);
+            Assert.True(Find("contactLinks").IsVisible);
             Assert.Equal(new Rectangle(0.5, 0.25, 100, 100), AbsoluteLayout.GetLayoutBounds(Find("overlay")));
 
             phone.Run("rotate");
-            Assert.False(Find("DataSH").IsVisible);
+            Assert.False(Find("contactLinks").IsVisible);
             Assert.Equal(new Rectangle(0.5, 0.5, 100, 100), AbsoluteLayout.GetLayoutBounds(Find("overlay")));
         }
 
