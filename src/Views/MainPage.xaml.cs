@@ -57,7 +57,7 @@ namespace MisaNor.Views
         /// <summary>
         /// Starts the live stream from the overlay's play button.
         /// </summary>
-        async void Button_Clicked(object sender, EventArgs e)
+        async void Play_Clicked(object sender, EventArgs e)
         {
             try
             {
@@ -164,7 +164,7 @@ namespace MisaNor.Views
                 Device.OpenUri(new Uri("https://www.youtube.com/channel/YOUTUBE_CHANNEL_ID"));
             }
         }
-        async void Button_Clicked_1(object sender, EventArgs e)
+        async void Www_Clicked(object sender, EventArgs e)
         {
             try
             {
